@@ -196,7 +196,7 @@ public class C_MainMenu : MonoBehaviour
                     mc_Move.f_Move(false);
                 }
                 break;
-            case C_Enums.ButtonType.ePSV:
+            case C_Enums.ButtonType.eOBTAVEL:
                 {
                     this.audio.PlayOneShot(mac_Button);
                     ManagerGoogle.f_AssessYourSite();
