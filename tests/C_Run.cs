@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -65,6 +66,20 @@ public static class C_Run
         Engine.f_BuildScene = build;
         Application.LoadLevel(index);
         Engine.f_LoadPending();
+    }
+
+    public static GameObject f_Press(string name)
+    {
+        GameObject _object = Engine.f_Objects().First(o => o.name == name);
+        Engine.f_Press(Camera.main.WorldToScreenPoint(_object.transform.position));
+        Engine.f_Frame();
+        return _object;
+    }
+
+    public static void f_Release()
+    {
+        Engine.f_Release();
+        Engine.f_Frame();
     }
 
     public static void f_Wait(float seconds)
