@@ -238,7 +238,7 @@ public class VoiceRepeater : MonoBehaviour {
             // the buffer.
             if (pos > 0) return pos;
         }
-        pos = this.LoopCheckSpeak(this.posSamplesToPlay, this.posLastSample);
+        pos = this.LoopCheckSpeak(this.posSamplesToPlay > this.posLastSample ? 0 : this.posSamplesToPlay, this.posLastSample);
 
         return pos;
     }
