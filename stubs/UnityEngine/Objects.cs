@@ -169,14 +169,14 @@ namespace UnityEngine
             ml_Events.Add((parameter, seconds, method));
         }
 
-        public bool GetBool(string name)
+        private bool f_GetBool(string name)
         {
             return md_Bool.ContainsKey(name) && md_Bool[name];
         }
 
         public void SetBool(string name, bool value)
         {
-            bool _was = GetBool(name);
+            bool _was = f_GetBool(name);
             md_Bool[name] = value;
             Debug.Log(gameObject.name + " animator " + name + " = " + value);
             if (value && !_was)
@@ -191,8 +191,8 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public const float k_Width = 800;
-        public const float k_Height = 480;
+        private const float k_Width = 800;
+        private const float k_Height = 480;
         public float orthographicSize = 5;
 
         public static Camera main
