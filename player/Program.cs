@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -50,14 +51,7 @@ public static class Program
     /// </summary>
     private static void f_Tap(string name)
     {
-        GameObject _object = null;
-        foreach (GameObject _o in Engine.f_Objects())
-        {
-            if (_o.name == name && _object == null)
-            {
-                _object = _o;
-            }
-        }
+        GameObject _object = Engine.f_Objects().FirstOrDefault(o => o.name == name);
         if (_object == null)
         {
             Console.WriteLine("no active object " + name);

@@ -44,8 +44,12 @@ public class C_VoiceTests
     /// </summary>
     private static int[] f_Playbacks(string wav, float seconds)
     {
-        string _out = C_Run.f_Player(C_GameTests.k_Call + "wait " + seconds, null, "en_US.UTF-8", wav);
-        return _out.Split('\n').Where(l => l.StartsWith("play  samples ")).Select(l => int.Parse(l.Split(' ')[3])).ToArray();
+        return f_Plays(C_Run.f_Player(C_GameTests.k_Call + "wait " + seconds, null, "en_US.UTF-8", wav)).Select(l => int.Parse(l.Split(' ')[3])).ToArray();
+    }
+
+    private static string[] f_Plays(string output)
+    {
+        return output.Split('\n').Where(l => l.StartsWith("play  samples ")).ToArray();
     }
 
     [Fact]
@@ -53,7 +57,7 @@ public class C_VoiceTests
     {
         string _wav = f_Wav(110250, 22050, 132300, 22050, 44100);
         string _out = C_Run.f_Player(C_GameTests.k_Call + "wait 9", null, "en_US.UTF-8", _wav);
-        string[] _plays = _out.Split('\n').Where(l => l.StartsWith("play  samples ")).ToArray();
+        string[] _plays = f_Plays(_out);
         Assert.Equal(2, _plays.Length);
         foreach (string _play in _plays)
         {
