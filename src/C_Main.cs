@@ -10,6 +10,7 @@ public class C_Main : MonoBehaviour
 {
     public Animator ma_Char;
     public bool    m_isPickDown;
+    private bool   m_isEnd;
     public List <AudioClip> ml_Luagth = new List<AudioClip>();
 
 	// Use this for initialization
@@ -32,7 +33,7 @@ public class C_Main : MonoBehaviour
         if ((Input.GetKeyDown(KeyCode.Escape)))
         {
             print ("Срань");
-            // Escape and the menu tag both start c_End; a repeated press starts another coroutine.
+            // Escape and the menu tag both start c_End; a repeated press leaves it at once.
             StartCoroutine(c_End());
         }
 
@@ -64,6 +65,11 @@ public class C_Main : MonoBehaviour
     /// </summary>
     IEnumerator c_End()
     {
+        if (m_isEnd)
+        {
+            yield break;
+        }
+        m_isEnd = true;
         ma_Char.SetBool("speakOff", true);
 
         while (!m_isPickDown)

@@ -22,17 +22,17 @@ public class ExampleVoiceRepeaterSprite : MonoBehaviour
     void Init()
     {
         repeater = this.GetComponent<VoiceRepeater>();
+        // Without microphone permission Init returns early and Update calls it again each frame,
+        // so the callbacks are added only once it is granted.
+        if (!Application.HasUserAuthorization(UserAuthorization.Microphone))
+        {
+            return;
+        }
         repeater.RegisterStartListen(new VoiceRepeater.VoiceRepeaterEvent(StartListen));
         repeater.RegisterStartTalking(new VoiceRepeater.VoiceRepeaterEvent(StartTalking));
         repeater.RegisterEndTalking(new VoiceRepeater.VoiceRepeaterEvent(StopTalking));
         repeater.RegisterTalking(new VoiceRepeater.TalkEvent(Talk));
         repeater.RegisterTalkingLevelMute(new VoiceRepeater.TalkEvent(Mute));
-        // Without microphone permission Init returns early and Update calls it again each frame,
-        // so the callbacks are added again every retry.
-        if (!Application.HasUserAuthorization(UserAuthorization.Microphone))
-        {
-            return;
-        }
         // null means the default microphone.
         repeater.StartTalking(null, 44100);
         init = true;

@@ -108,9 +108,9 @@ public class VoiceRepeater : MonoBehaviour {
 
         Microphone.GetDeviceCaps(microphone, out minFreq, out maxFreq);
 
-        // Both caps are 0 when the device takes any rate, so a value outside that range falls back
-        // to 44100.
-        if(frequency < minFreq || frequency > maxFreq) {
+        // Both caps are 0 when the device takes any rate; otherwise a value outside its range falls
+        // back to 44100.
+        if(maxFreq > 0 && (frequency < minFreq || frequency > maxFreq)) {
             frequency = 44100;
         }
 
@@ -142,8 +142,7 @@ public class VoiceRepeater : MonoBehaviour {
 	    if(!this.start) {
 	        return;
 	    }
-        // Reads the default device's position, not this.microphone.
-        this.posLastSample = Microphone.GetPosition(null); // Obtiene la posición de captura del micrófono
+        this.posLastSample = Microphone.GetPosition(this.microphone); // Obtiene la posición de captura del micrófono
         clip.GetData(samplesToTest, 0);                    // Obtiene los samplers capturados por el micrófono
         this.Listen();
         if(this.record) {                                  // Si está grabando copia los samples proporcionados por el micrófono
@@ -295,6 +294,7 @@ public class VoiceRepeater : MonoBehaviour {
                     this.record = true;
                     return;
                 }
+                this.posSamplesToPlay = this.posLastSample;                         // No speech yet: the next search starts where this one ended
             }
             else
             {
@@ -319,9 +319,11 @@ public class VoiceRepeater : MonoBehaviour {
                                 this.startTalkingEvent();
                             }
                             RecordSound();                                                                  // Copia los últimos samplers que faltaban por reproducirse
-                            // The clip is mono at 44100 Hz whatever frequency was recorded, so
-                            // other rates play back at a different pitch.
-                            this.audioSource.clip = AudioClip.Create(string.Empty, this.data.Count, 1, 44100, false, false);
+                            // The previous playback clip is freed before a new one is made at the recorded rate.
+                            if(this.audioSource.clip != null) {
+                                Destroy(this.audioSource.clip);
+                            }
+                            this.audioSource.clip = AudioClip.Create(string.Empty, this.data.Count, 1, this.clip.frequency, false, false);
                             this.audioSource.clip.SetData(this.data.ToArray(), 0);
                             this.audioSource.Play();                                                        // Finalmente comienza la reproducción
                         }

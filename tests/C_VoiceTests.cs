@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -59,6 +60,7 @@ public class C_VoiceTests
         string _out = C_Run.f_Player(C_GameTests.k_Call + "wait 9", null, "en_US.UTF-8", _wav);
         string[] _plays = f_Plays(_out);
         Assert.Equal(2, _plays.Length);
+        Assert.Equal(1, C_Run.f_Count(_out, "\ndestroy \n"));
         foreach (string _play in _plays)
         {
             int _samples = int.Parse(_play.Split(' ')[3]);
@@ -77,6 +79,29 @@ public class C_VoiceTests
         Assert.Empty(f_Playbacks("", 5));
         Assert.Empty(f_Playbacks(f_Wav(110250, 5, 88200), 5));
         Assert.Single(f_Playbacks(f_Wav(110250, 6, 88200), 5));
+    }
+
+    [Fact]
+    public void f_SpeechIsHeardWhereTheCaptureWraps()
+    {
+        // In the frame in which the capture wraps, and at the buffer's start in the first frame
+        // of listening again after a playback.
+        Assert.Single(f_Playbacks(f_Wav(132000, 200, 88200), 5));
+        Assert.Equal(2, f_Playbacks(f_Wav(110250, 18375, 107375, 150, 88200), 9).Length);
+    }
+
+    [Fact]
+    public void f_ARequestedRateIsRecordedAndPlayedBackAtThatRate()
+    {
+        C_Run.f_Scene(i => { });
+        GameObject _char = new GameObject("Char");
+        AudioSource _source = _char.AddComponent<AudioSource>();
+        VoiceRepeater _repeater = _char.AddComponent<VoiceRepeater>();
+        System.Environment.SetEnvironmentVariable("MICROPHONE_WAV", f_Wav(66150, 22050, 44100));
+        _repeater.StartTalking(null, 22050);
+        System.Environment.SetEnvironmentVariable("MICROPHONE_WAV", null);
+        C_Run.f_Wait(6);
+        Assert.Equal(22050, _source.clip.frequency);
     }
 
     [Fact]

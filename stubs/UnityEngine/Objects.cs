@@ -13,6 +13,14 @@ namespace UnityEngine
             Component _c = target as Component;
             Engine.ms_Kept.Add(_c != null ? _c.gameObject : (GameObject)target);
         }
+
+        /// <summary>
+        /// src/ destroys only the clips it makes; nothing holds them here, so this prints the name.
+        /// </summary>
+        public static void Destroy(Object obj)
+        {
+            Debug.Log("destroy " + obj.name);
+        }
     }
 
     public class GameObject : Object
