@@ -54,20 +54,20 @@ public class C_MainMenu : MonoBehaviour
     /// Static counter so the one-time service and ad setup runs only on the first menu load per app
     /// run, not on each return from a level.
     /// </summary>
-    public static int ccc;
+    public static int m_StartCount;
     void Start()
     {
         me_Locale = C_Locale.f_GetLang();
 
         mc_Rate.f_Start();
 
-        if (ccc == 0)
+        if (m_StartCount == 0)
         {
             print("fs");
             // Starts the interstitial cooldown at launch, so no interstitial can show in the first
             // 90 seconds.
             m_Time = Time.time;
-            ccc++;
+            m_StartCount++;
             GAB.f_Track_Session(true);
             GAB.f_Track_ScreenMain();
             ManagerGoogle.f_BillingInit();

@@ -64,7 +64,7 @@ public class C_Move : MonoBehaviour
 
         // Target is fixed once at start, one unit below the current position; c_MoveOn moves it
         // back up by the same amount.
-        Vector3 prooooo = new Vector3(m_Pro.transform.position.x,
+        Vector3 proTarget = new Vector3(m_Pro.transform.position.x,
                     m_Pro.transform.position.y - 1,
                     m_Pro.transform.position.z);
         while (!b)
@@ -77,7 +77,7 @@ public class C_Move : MonoBehaviour
 
             m_Pro.transform.position = Vector3.MoveTowards(
                 m_Pro.transform.position,
-                prooooo, Time.deltaTime);
+                proTarget, Time.deltaTime);
 
 
             m_Play.color -= new Color(0, 0, 0, 0.9f) * Time.deltaTime;
@@ -115,7 +115,7 @@ public class C_Move : MonoBehaviour
         f_BoxCol(false);
 
 
-        Vector3 prooooo = new Vector3(m_Pro.transform.position.x,
+        Vector3 proTarget = new Vector3(m_Pro.transform.position.x,
                     m_Pro.transform.position.y + 1,
                     m_Pro.transform.position.z);
         while (!b)
@@ -133,7 +133,7 @@ public class C_Move : MonoBehaviour
 
             m_Pro.transform.position = Vector3.MoveTowards(
                 m_Pro.transform.position,
-                prooooo, Time.deltaTime);
+                proTarget, Time.deltaTime);
 
             // Adds 0.9 alpha per second, so a full fade takes about 1.1 s.
             m_Play.color += new Color(0, 0, 0, 0.9f) * Time.deltaTime;
