@@ -312,7 +312,7 @@ public class C_MainMenu : MonoBehaviour
     /// </summary>
     void f_ChaosSorting()
     {
-        int a, b, r, ua;
+        int a, b, ua;
         int _v = 0;
         for (int z = 0; z < 100; z++)
         {

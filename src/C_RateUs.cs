@@ -210,8 +210,7 @@ public class C_RateUs : MonoBehaviour
         }
         if(f_GetKey(k_Rate) >= 0)
         {
-            int _value = 0;
-            _value = f_GetKey(k_Rate);
+            int _value = f_GetKey(k_Rate);
             _value++;
             f_SetKey(k_Rate, _value);
            

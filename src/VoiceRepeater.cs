@@ -274,11 +274,6 @@ public class VoiceRepeater : MonoBehaviour {
     private void Listen() {
         if (this.readyToRecord)
         {
-            // Computed but not used below.
-            int samplesPosToAnalize = this.posLastSample - 1;                       // Última posición a analizar
-            if(samplesPosToAnalize < 0) {
-                samplesPosToAnalize = 0;
-            }
             int nextSampleToPlay = this.CheckSpeak();                               // Comprueba si hay alguien hablando
             if (!this.record)
             {
