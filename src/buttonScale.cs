@@ -14,7 +14,7 @@ public class buttonScale : MonoBehaviour {
     /// <summary>
     /// Quick tap feedback: shrinks for 0.13 s, then returns to full size.
     /// </summary>
-    IEnumerator presScele()
+    IEnumerator pressScale()
     {
         
            transform.localScale = new Vector3(0.93f, 0.93f, 1);
@@ -25,7 +25,7 @@ public class buttonScale : MonoBehaviour {
     public void buttonClick()
     {
         // Started by name so the coroutine can also be stopped by name.
-        StartCoroutine("presScele");
+        StartCoroutine("pressScale");
     }
 
     public buttonScale f_ButtonDown()
