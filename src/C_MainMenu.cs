@@ -229,8 +229,8 @@ public class C_MainMenu : MonoBehaviour
 
     void f_SetDictinary()
     {
-        // Maps game type i to scene index i + 2, skipping the last enum value, so with 5 values
-        // types 0..3 go to scenes 2..5. Assumes the enum values run 0,1,2,... with no gaps.
+        // Maps game type i to scene index i + 2, skipping the last enum value, so with 7 values
+        // types 0..5 go to scenes 2..7. Assumes the enum values run 0,1,2,... with no gaps.
         int _lenght = System.Enum.GetValues(typeof(C_Enums.GameType)).Length;
         for (int i = 0; i < _lenght - 1; i++)
         {

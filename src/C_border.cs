@@ -25,7 +25,7 @@ public class c_border : MonoBehaviour
     public void f_Start()
     {
         Vector3 edge = Camera.main.ScreenToWorldPoint(Vector3.zero);
-        m_left = Camera.main.ScreenToWorldPoint(Vector3.zero).x;
+        m_left = edge.x;
         // Assumes the camera is centred at x = 0, so the right edge mirrors the left.
         m_right = -m_left;
         // The gap to the delta object keeps off-screen objects just outside the edge by their own
